@@ -2,7 +2,7 @@ using System;
 using System.IO.Ports;
 using System.Threading;
 using System.Diagnostics;
-using BeeperSync.Shared.Notification;
+using Shared.Notification;
 
 namespace BeeperSync.Workers
 {
