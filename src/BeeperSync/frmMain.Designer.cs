@@ -28,6 +28,7 @@ namespace BeeperSync
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.lblTime = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.cmbPort = new System.Windows.Forms.ComboBox();
@@ -37,6 +38,10 @@ namespace BeeperSync
             this.cbxLeadingEdge = new System.Windows.Forms.CheckBox();
             this.lblStatus = new System.Windows.Forms.Label();
             this.btnSettings = new System.Windows.Forms.Button();
+            this.label3 = new System.Windows.Forms.Label();
+            this.txtNtpServer = new System.Windows.Forms.TextBox();
+            this.lblClock = new System.Windows.Forms.Label();
+            this.tmrSync = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // lblTime
@@ -117,14 +122,14 @@ namespace BeeperSync
             // 
             // lblStatus
             // 
-            this.lblStatus.Location = new System.Drawing.Point(12, 113);
+            this.lblStatus.Location = new System.Drawing.Point(12, 140);
             this.lblStatus.Name = "lblStatus";
-            this.lblStatus.Size = new System.Drawing.Size(195, 13);
+            this.lblStatus.Size = new System.Drawing.Size(276, 13);
             this.lblStatus.TabIndex = 7;
             // 
             // btnSettings
             // 
-            this.btnSettings.Location = new System.Drawing.Point(213, 108);
+            this.btnSettings.Location = new System.Drawing.Point(213, 107);
             this.btnSettings.Name = "btnSettings";
             this.btnSettings.Size = new System.Drawing.Size(75, 23);
             this.btnSettings.TabIndex = 8;
@@ -132,11 +137,39 @@ namespace BeeperSync
             this.btnSettings.UseVisualStyleBackColor = true;
             this.btnSettings.Click += new System.EventHandler(this.btnSettings_Click);
             // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 112);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(33, 13);
+            this.label3.TabIndex = 9;
+            this.label3.Text = "NTP:";
+            // 
+            // txtNtpServer
+            // 
+            this.txtNtpServer.Location = new System.Drawing.Point(60, 109);
+            this.txtNtpServer.Name = "txtNtpServer";
+            this.txtNtpServer.Size = new System.Drawing.Size(140, 20);
+            this.txtNtpServer.TabIndex = 10;
+            this.txtNtpServer.Leave += new System.EventHandler(this.txtNtpServer_Leave);
+            // 
+            // lblClock
+            // 
+            this.lblClock.Location = new System.Drawing.Point(12, 160);
+            this.lblClock.Name = "lblClock";
+            this.lblClock.Size = new System.Drawing.Size(276, 13);
+            this.lblClock.TabIndex = 11;
+            // 
+            // tmrSync
+            // 
+            this.tmrSync.Tick += new System.EventHandler(this.tmrSync_Tick);
+            // 
             // frmMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(300, 140);
+            this.ClientSize = new System.Drawing.Size(300, 185);
             this.Controls.Add(this.lblTime);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.cmbPort);
@@ -146,6 +179,9 @@ namespace BeeperSync
             this.Controls.Add(this.cbxLeadingEdge);
             this.Controls.Add(this.lblStatus);
             this.Controls.Add(this.btnSettings);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtNtpServer);
+            this.Controls.Add(this.lblClock);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "frmMain";
@@ -168,5 +204,9 @@ namespace BeeperSync
         private System.Windows.Forms.CheckBox cbxLeadingEdge;
         private System.Windows.Forms.Label lblStatus;
         private System.Windows.Forms.Button btnSettings;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.TextBox txtNtpServer;
+        private System.Windows.Forms.Label lblClock;
+        private System.Windows.Forms.Timer tmrSync;
     }
 }

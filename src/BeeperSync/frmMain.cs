@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using BeeperSync.Workers;
 using Shared.Notification;
@@ -12,6 +13,13 @@ namespace BeeperSync
         /// </summary>
         private static readonly int[] s_PortAddresses = { 0x378, 0x278, 0, 0 };
 
+        private readonly NtpClient m_Ntp = new NtpClient();
+
+        /// <summary>
+        /// Why the last synchronisation failed, or null after a good answer.
+        /// </summary>
+        private string m_SyncError = "waiting for the first answer";
+
         public frmMain()
         {
             InitializeComponent();
@@ -19,12 +27,14 @@ namespace BeeperSync
             cmbPort.SelectedIndex = 0;
             cmbPulseType.SelectedIndex = TimerThread.s_LPTPulseType;
             cbxLeadingEdge.Checked = TimerThread.s_LeadingEdge;
+            txtNtpServer.Text = Constants.NTP_SERVER;
         }
 
         private void frmMain_Load( object sender, EventArgs e )
         {
             NotificationManager.Subscribe( this, typeof( TimerThread ), 1 );
             StartOutput();
+            SyncClock();
         }
 
         private void frmMain_FormClosed( object sender, FormClosedEventArgs e )
@@ -40,6 +50,42 @@ namespace BeeperSync
         {
             lblTime.Text = ((DateTime) message.Message).ToString( "HH:mm:ss.fff" );
             TimerThread.Beep( 1000, 100 );
+            ShowClock();
+        }
+
+        /// <summary>
+        /// Runs one NTP exchange off the UI thread and shows its result. The next one follows by
+        /// the connection type: after 64 s on dial-up, else after 16 s.
+        /// </summary>
+        private async void SyncClock()
+        {
+            tmrSync.Interval = Constants.INTERNET_CONN_TYPE == 1 ? 64000 : 16000;
+            tmrSync.Start();
+            m_SyncError = await Task.Run( () => m_Ntp.Synchronise() );
+            ShowClock();
+        }
+
+        private void ShowClock()
+        {
+            if( IsDisposed ) {
+                return;
+            }
+            lblClock.Text = m_SyncError != null ? "NTP: " + m_SyncError : string.Format( "Offset {0} ms, delay {1} ms, precision {2} ms",
+                Constants.LocalClockOffset, Constants.s_NewRoundtripDelay, Constants.s_PrecisionAverage );
+        }
+
+        private void tmrSync_Tick( object sender, EventArgs e )
+        {
+            SyncClock();
+        }
+
+        private void txtNtpServer_Leave( object sender, EventArgs e )
+        {
+            if( txtNtpServer.Text != Constants.NTP_SERVER ) {
+                Constants.NTP_SERVER = txtNtpServer.Text;
+                Constants.Save();
+                SyncClock();
+            }
         }
 
         /// <summary>
@@ -98,13 +144,15 @@ namespace BeeperSync
         }
 
         /// <summary>
-        /// After OK the pulse thread is restarted so that a new priority applies.
+        /// After OK the pulse thread is restarted so that a new priority applies, and the clock is
+        /// synchronised at the pace of the connection type.
         /// </summary>
         private void btnSettings_Click( object sender, EventArgs e )
         {
             using( frmSettings settings = new frmSettings() ) {
                 if( settings.ShowDialog( this ) == DialogResult.OK ) {
                     StartOutput();
+                    SyncClock();
                 }
             }
         }

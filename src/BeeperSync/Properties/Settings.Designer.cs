@@ -72,5 +72,17 @@ namespace BeeperSync.Properties {
                 this["UPLOAD_SPEED"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("pool.ntp.org")]
+        public string NTP_SERVER {
+            get {
+                return ((string)(this["NTP_SERVER"]));
+            }
+            set {
+                this["NTP_SERVER"] = value;
+            }
+        }
     }
 }

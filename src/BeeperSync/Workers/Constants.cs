@@ -18,6 +18,7 @@ namespace BeeperSync.Workers
 		public static int ADJUST_FOR_SPEED = Settings.Default.ADJUST_FOR_SPEED;
 		public static int DOWNLOAD_SPEED = Settings.Default.DOWNLOAD_SPEED;
 		public static int UPLOAD_SPEED = Settings.Default.UPLOAD_SPEED;
+		public static string NTP_SERVER = Settings.Default.NTP_SERVER;
 
 		public static int LocalClockOffset = 0;			///<ms added to local time
 		public static int s_NewLocalClockOffset = 0;	///<offset waiting to be applied
@@ -32,6 +33,7 @@ namespace BeeperSync.Workers
 			Settings.Default.ADJUST_FOR_SPEED = ADJUST_FOR_SPEED;
 			Settings.Default.DOWNLOAD_SPEED = DOWNLOAD_SPEED;
 			Settings.Default.UPLOAD_SPEED = UPLOAD_SPEED;
+			Settings.Default.NTP_SERVER = NTP_SERVER;
 			Settings.Default.Save();
 		}
 	}
