@@ -86,6 +86,8 @@ namespace BeeperSync.Tests
 		[Fact]
 		public void PulseThreadPostsTheTimeOfEachPulse()
 		{
+			Constants.LocalClockOffset = Constants.s_NewRoundtripDelay = 0;
+			Constants.s_HasNewOffset = false;
 			using ( PulseReceiver receiver = new PulseReceiver() ) {
 				NotificationManager.Subscribe( receiver, typeof( TimerThread ), 1 );
 				TimerThread.Init();
@@ -126,12 +128,31 @@ namespace BeeperSync.Tests
 		public void MainWindowShowsPulsesBeepsAndStopsThePulseThreadOnClose()
 		{
 			int logLength = Ui.DeviceLog().Length;
+			Constants.NTP_SERVER = "127.0.0.1";
 			WithMainWindow( form => {
 				Label time = Ui.Find<Label>( form, "lblTime" );
 				Assert.True( Ui.Pump( () => time.Text.Length == 12 && Ui.DeviceLog().Substring( logLength ).Contains( "Beep 1000 100" ) ) );
 				Assert.True( PulseThreadAlive() );
+				Assert.StartsWith( "Offset ", Ui.Find<Label>( form, "lblClock" ).Text );
 			} );
 			Assert.False( PulseThreadAlive() );
+		}
+
+		[Fact]
+		public void MainWindowSavesANewNtpServerAndShowsWhyItFails()
+		{
+			Constants.NTP_SERVER = "127.0.0.1";
+			WithMainWindow( form => {
+				Label clock = Ui.Find<Label>( form, "lblClock" );
+				TextBox server = Ui.Find<TextBox>( form, "txtNtpServer" );
+				Assert.True( Ui.Pump( () => clock.Text.StartsWith( "Offset " ) ) );
+				server.Focus();
+				server.Text = "no-such-host.invalid";
+				Ui.Find<ComboBox>( form, "cmbPort" ).Focus();
+				Assert.True( Ui.Pump( () => clock.Text.StartsWith( "NTP: no-such-host.invalid: " ) ) );
+			} );
+			Settings.Default.Reload();
+			Assert.Equal( "no-such-host.invalid", Settings.Default.NTP_SERVER );
 		}
 
 		/// <summary>
