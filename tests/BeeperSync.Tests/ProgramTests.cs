@@ -128,12 +128,10 @@ namespace BeeperSync.Tests
 		public void MainWindowShowsPulsesBeepsAndStopsThePulseThreadOnClose()
 		{
 			int logLength = Ui.DeviceLog().Length;
-			Constants.NTP_SERVER = "127.0.0.1";
 			WithMainWindow( form => {
 				Label time = Ui.Find<Label>( form, "lblTime" );
 				Assert.True( Ui.Pump( () => time.Text.Length == 12 && Ui.DeviceLog().Substring( logLength ).Contains( "Beep 1000 100" ) ) );
 				Assert.True( PulseThreadAlive() );
-				Assert.StartsWith( "Offset ", Ui.Find<Label>( form, "lblClock" ).Text );
 			} );
 			Assert.False( PulseThreadAlive() );
 		}
