@@ -16,6 +16,7 @@ namespace BeeperSync.Tests
 			public readonly List<NotificationMessage> Messages = new List<NotificationMessage>();
 			public MessageDeliveryOptions Flags;
 			public int ThreadId;
+			public bool UnsubscribeOnMessage;
 
 			public void ReceieveMessage( NotificationMessage message, MessageDeliveryOptions deliveryFlags )
 			{
@@ -24,6 +25,9 @@ namespace BeeperSync.Tests
 				}
 				Flags = deliveryFlags;
 				ThreadId = Thread.CurrentThread.ManagedThreadId;
+				if ( UnsubscribeOnMessage ) {
+					Dispose();
+				}
 			}
 
 			public void Dispose()
@@ -71,6 +75,23 @@ namespace BeeperSync.Tests
 			NotificationManager.PostMessage( "sender", 3, "after unsubscribe", null );
 			Thread.Sleep( 300 );
 			Assert.Single( receiver.Messages );
+		}
+
+		[Fact]
+		public void ReceiverMayUnsubscribeInsideItsHandler()
+		{
+			Receiver leaving = new Receiver { UnsubscribeOnMessage = true };
+			Receiver staying = new Receiver();
+			NotificationManager.Subscribe( leaving, typeof( string ), 5 );
+			NotificationManager.Subscribe( staying, typeof( string ), 5 );
+
+			NotificationManager.PostMessage( "sender", 5, "first", null );
+			Thread.Sleep( 300 );
+			NotificationManager.PostMessage( "sender", 5, "second", null );
+			Thread.Sleep( 300 );
+			Assert.Single( leaving.Messages );
+			Assert.Equal( 2, staying.Messages.Count );
+			staying.Dispose();
 		}
 
 		[Fact]

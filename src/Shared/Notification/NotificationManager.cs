@@ -215,15 +215,18 @@ namespace Shared.Notification
 					using (TimedLock.Lock(s_Subscriptions))
 					{
 						int msgCount = 0;
-						foreach (SubscriberStruct receiver in s_Subscriptions.Keys)
+						// A copy of the keys, because a plain receiver may subscribe or unsubscribe
+						// from its handler, which runs here under this re-entrant lock.
+						foreach (SubscriberStruct receiver in new List<SubscriberStruct>(s_Subscriptions.Keys))
 						{
 							//match subscription filters
 							if (receiver.Sender.Equals(msg.Sender.GetType()))
 							{
-								Int64 msgId = s_Subscriptions[receiver];
+								Int64 msgId;
+								s_Subscriptions.TryGetValue(receiver, out msgId);
 								// Delivery needs at least one bit set in both the subscription
-								// mask and the message's MessageBitMask; a subscription mask of 0
-								// never matches.
+								// mask and the message's MessageBitMask; a subscription mask of 0,
+								// or one removed by an earlier handler of this pass, never matches.
 								if ((msgId & msg.MessageBitMask) != 0)
 								{
 									msgCount++;
