@@ -197,7 +197,8 @@ namespace Shared.Notification
 
 				// The list is copied and cleared before redelivery, so a control still without a
 				// handle is re-added by DispatchMessage and retried on the next pass instead of
-				// looping here, giving one retry roughly every 10 ms.
+				// looping here, giving one retry roughly every 10 ms. A delivery whose receiver has
+				// unsubscribed from the message since is dropped.
 				var messagesToRetry = s_RetryList.ToArray();
 				s_RetryList.Clear();
 
@@ -205,7 +206,10 @@ namespace Shared.Notification
 				{
 					foreach (var item in messagesToRetry)
 					{
-						DispatchMessage(item.Key, item.Value);
+						if ((GetSubscriptionMessageMask(item.Key.Subscriber, item.Key.Sender) & item.Value.MessageBitMask) != 0)
+						{
+							DispatchMessage(item.Key, item.Value);
+						}
 					}
 				}
 
@@ -279,10 +283,10 @@ namespace Shared.Notification
 						{
 							controlReceiver.BeginInvoke(receiverObj.ReceiveMessageDelegate, new object[] { message, MessageDeliveryOptions.InvocationUsed });
 						}
-						else
+						else if (!controlReceiver.IsDisposed)
 						{
 							//the control does not have handle at all. 
-							//postpone receiving
+							//postpone receiving; a disposed control never gets one
 							message.MarkSheduledForRetry();
 							s_RetryList.Add(new KeyValuePair<SubscriberStruct, NotificationMessage>(receiverObj, message));
 						}
@@ -388,7 +392,7 @@ namespace Shared.Notification
 				throw new ArgumentException("messageId must be between 0 and 31");
 			}
 			// Example: messageId 3 gives mask 8; messageId 0 gives mask 0, which clears nothing.
-			Int64 mask = (messageId == 0) ? 0 : 1 << messageId;
+			Int64 mask = (messageId == 0) ? 0 : 1L << messageId;
 			Unsubscribe(receiver, senderType, mask, false);
 		}
 
@@ -497,7 +501,7 @@ namespace Shared.Notification
 			}
 			// Example: messageId 5 gives mask 32; messageId 0 gives mask 0, which adds an entry or
 			// leaves an existing mask unchanged without enabling any message.
-			Int64 mask = (messageId == 0) ? 0 : 1 << messageId;
+			Int64 mask = (messageId == 0) ? 0 : 1L << messageId;
 
 			Subscribe(receiver, senderType, mask);
 		}

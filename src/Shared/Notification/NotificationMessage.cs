@@ -24,7 +24,7 @@ namespace Shared.Notification
 
 		public Int64 MessageBitMask
 		{
-			get { return (MessageId == 0) ? 0 : 1 << MessageId; }
+			get { return (MessageId == 0) ? 0 : 1L << MessageId; }
 		}
 
 		public void MarkSheduledForRetry()
