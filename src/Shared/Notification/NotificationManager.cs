@@ -218,7 +218,6 @@ namespace Shared.Notification
 					//dispatch the current message to subscribers
 					using (TimedLock.Lock(s_Subscriptions))
 					{
-						int msgCount = 0;
 						// A copy of the keys, because a plain receiver may subscribe or unsubscribe
 						// from its handler, which runs here under this re-entrant lock.
 						foreach (SubscriberStruct receiver in new List<SubscriberStruct>(s_Subscriptions.Keys))
@@ -226,14 +225,13 @@ namespace Shared.Notification
 							//match subscription filters
 							if (receiver.Sender.Equals(msg.Sender.GetType()))
 							{
-								Int64 msgId;
-								s_Subscriptions.TryGetValue(receiver, out msgId);
+								Int64 msgIds;
+								s_Subscriptions.TryGetValue(receiver, out msgIds);
 								// Delivery needs at least one bit set in both the subscription
 								// mask and the message's MessageBitMask; a subscription mask of 0,
 								// or one removed by an earlier handler of this pass, never matches.
-								if ((msgId & msg.MessageBitMask) != 0)
+								if ((msgIds & msg.MessageBitMask) != 0)
 								{
-									msgCount++;
 									DispatchMessage(receiver, msg);
 								}
 							}
@@ -536,7 +534,7 @@ namespace Shared.Notification
 				{
 					// The indexer throws KeyNotFoundException for a new pair, which is how a first
 					// subscription is detected.
-					var bla = s_Subscriptions[ss];
+					var existingMask = s_Subscriptions[ss];
 				}
 				catch (KeyNotFoundException)
 				{
